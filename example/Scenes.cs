@@ -61,7 +61,7 @@ static class Scenes {
         selection.levels = new GameObject[15];
         selection.levelsL = new GameObject[15];
         for (int i = 0; i < 15; i++) {
-            selection.levels[i] = Make("level" + (i + 1), selection.allLevels, x: i * 300);
+            selection.levels[i] = Make("level" + (i + 1), selection.allLevels);
             var tile = selection.levels[i].AddComponent<LoadCurrentLevel>();
             tile.currentLevel = i + 1;
             tile.enabled = false;
@@ -84,7 +84,7 @@ static class Scenes {
         selection.allCost = new[] { 0, 1000, 2000, 3000, 4000, 5000 };
         var spots = new GameObject[6];
         for (int i = 0; i < 6; i++) {
-            selection.allCarts[i] = Make("cartModel" + (i + 1), selection.allCoasters, x: i * 10);
+            selection.allCarts[i] = Make("cartModel" + (i + 1), selection.allCoasters);
             var tile = Make("cartTile" + (i + 1), selection.allCoasters).AddComponent<LoadCurrentCart>();
             tile.currentCart = tile.cartIndx = i + 1;
             tile.lockImg = selection.allCoasterLocks[i] = Make("cartLock" + (i + 1), tile.gameObject);
@@ -159,8 +159,8 @@ static class Scenes {
         passenger.currentCart = "Cart1";
         passenger.currentTargetPos = seat.name;
         passenger.target = seat.transform;
-        Make("station1", tag: "station1", x: 2);
-        Make("stop1", tag: "stop1", x: 2, z: 3);
+        Make("station1", tag: "station1");
+        Make("stop1", tag: "stop1");
         Make("cartPhysicChanger").AddComponent<CartPhysicChanger>().breakTorque = 800;
     }
 
