@@ -41,7 +41,7 @@ public static class Commands {
                     break;
                 case "click":
                     var tapped = Find(argument);
-                    if (tapped && tapped.activeInHierarchy && tapped.GetComponent<BoxCollider>() is BoxCollider box && box.enabled) {
+                    if (tapped && tapped.GetComponent<BoxCollider>() is BoxCollider box && box.enabled) {
                         Frame(() => tapped.SendMessage("OnMouseDown"));
                     }
                     break;
@@ -63,8 +63,9 @@ public static class Commands {
                     Frame(() => GameObject.Find("Cart1").SendMessage("OnCollisionEnter", new Collision { gameObject = other }));
                     break;
                 case "strain":
+                    float force = Number(argument);
                     var joints = UnityEngine.Object.FindObjectsOfType(typeof(ConfigurableJoint)).OfType<ConfigurableJoint>();
-                    Frame(() => joints.Where(j => j.breakForce < Number(argument)).ToList().ForEach(UnityEngine.Object.Destroy));
+                    Frame(() => joints.Where(j => j.breakForce < force).ToList().ForEach(UnityEngine.Object.Destroy));
                     break;
                 case "wait":
                     for (int frame = 0; frame < Math.Round(Number(argument) * 30); frame++) {
