@@ -51,9 +51,8 @@ public class LevelSelection : MonoBehaviour
 
 	public void CheckLocks ()
 	{
-		// Needs levels and levelsL to hold at least unlockLevels entries; after level 15 the count
-		// can reach 16.
-		for (int i = 0; i < PlayerPrefs.GetInt ("unlockLevels"); i++) {
+		// Stops at the last tile, since the saved count can exceed the number of tiles.
+		for (int i = 0; i < PlayerPrefs.GetInt ("unlockLevels") && i < levels.Length; i++) {
 			levelsL [i].SetActive (false);
 			levels [i].GetComponent<LoadCurrentLevel> ().enabled = true;
 			levels [i].GetComponent<BoxCollider> ().enabled = true;

@@ -17,6 +17,9 @@ public class LevelSelectionTests : GameTest {
         Assert.True(Get<LoadCurrentLevel>("level5").enabled && Get<BoxCollider>("level5").enabled);
         Assert.False(Get<BoxCollider>("level6").enabled);
         Assert.Equal("1200", Text("coinsText"));
+        PlayerPrefs.SetInt("unlockLevels", 16);
+        Assert.DoesNotContain("Exception", Play("load LevelSelection"));
+        Assert.False(Shown("levelLock15"));
     }
 
     [Theory]

@@ -32,10 +32,8 @@ public class CartCollisionCheck : MonoBehaviour {
                 cart.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ;
                 cart.gameObject.GetComponent<Rigidbody>().AddExplosionForce(2f,collision.gameObject.transform.position,20,20);
                 cart.gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
-                // This runs once per cart inside the loop, so LevelFailed is called as many times
-                // as there are carts.
-                GameManager._instance.LevelFailed();
             }
+            GameManager._instance.LevelFailed();
         }
     }
 }

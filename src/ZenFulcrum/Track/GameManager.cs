@@ -157,9 +157,9 @@ namespace ZenFulcrum.Track
 
 		void AfterStation ()
 		{
-			// Loading the scene does not stop this method, so the rest still runs for this frame.
 			if (isLevelFailed) {
 				Application.LoadLevel ("LevelFailed");
+				return;
 			}
 			gameIsActive = true;
 			HUD.SetActive (true);
