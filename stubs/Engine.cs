@@ -292,6 +292,10 @@ namespace UnityEngine {
         public static int sleepTimeout;
     }
 
+    public static class SleepTimeout {
+        public const int NeverSleep = -1;
+    }
+
     public static class Random {
         static readonly System.Random random = new System.Random();
         public static int Range(int min, int max) => random.Next(min, max);

@@ -43,8 +43,8 @@ namespace ZenFulcrum.Track
 			}
 			isLevelFailed = false;
 			pausePage.SetActive (false);
-			// A value of -1 keeps the screen from dimming while the level runs.
-			Screen.sleepTimeout = -1;
+			// Keeps the screen from dimming while the level runs.
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 			_instance = this;
 			GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<SmoothFollow> ().enabled = false;
 			GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<StartUpCamera> ().enabled = true;
